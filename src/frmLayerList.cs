@@ -178,13 +178,12 @@ namespace IXVOTEC.MSRP.TDV
 			ILayer ipLayer;
 			ListViewItem lstItem;
 			// List item i always stands for scene layer i, and Apply and Reset rely on this order.
-			// myScene must be set through inScene before the form loads. Every layer must be a
-			// feature layer, or the cast below throws.
+			// myScene must be set through inScene before the form loads.
 			for(int i=0;i<=myScene.LayerCount -1;i++)
 			{
 				ipLayer = myScene.get_Layer(i);
-				IFeatureLayer ipG  =  (IFeatureLayer)ipLayer;
-				lstItem            = LstLayers.Items.Add(ipG.FeatureClass.AliasName); 
+				IFeatureLayer ipG  =  ipLayer as IFeatureLayer;
+				lstItem            = LstLayers.Items.Add(ipG != null ? ipG.FeatureClass.AliasName : ipLayer.Name); 
 				lstItem.Checked    =  myScene.get_Layer(i).Visible; 
 				BlChecked[i]       =  myScene.get_Layer(i).Visible;//保存原始数据
 			}
