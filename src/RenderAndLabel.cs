@@ -38,6 +38,8 @@ namespace IXVOTEC.MSRP.TDV
 					pGeoFeaLayer     = (IGeoFeatureLayer) pMap.get_Layer(i);
 					pFeaRenderer     =  LoadRenderFromFile(pGeoFeaLayer,UserName);
 					pGeoFeaLayer.Renderer = pFeaRenderer;
+					iAnnotateLayerPropertiesCollection2 = LoadLabelFromFile(pGeoFeaLayer,UserName);
+					pGeoFeaLayer.AnnotationProperties   = iAnnotateLayerPropertiesCollection2;
 				}
 			}
 			pActiveView.Refresh();	
