@@ -16,11 +16,6 @@ namespace TDV.Tests
     /// <summary>One test a job of shared/JOBS.md.</summary>
     public class JobTests
     {
-        static IMarkerSymbol PointSymbol(ILayer layer)
-        {
-            return (IMarkerSymbol)((ISimpleRenderer)((IGeoFeatureLayer)layer).Renderer).Symbol;
-        }
-
         [Fact]
         public void OpeningShowsSimpleFeatureAndRasterLayersInMapOrderOnACopyOfTheMap()
         {
@@ -34,8 +29,8 @@ namespace TDV.Tests
                 Get<ToolStripButton>(view, "ToolFeatColor").PerformClick();
                 Get<NumericUpDown>(view, "NumSymbolSize").Value = 20;
                 Get<Button>(view, "BtnApply").PerformClick();
-                Assert.Equal(20, PointSymbol(scene.get_Layer(0)).Size);
-                Assert.Equal(8, PointSymbol(map.get_Layer(0)).Size);
+                Assert.Equal(20, ((IMarkerSymbol)Symbol(scene.get_Layer(0))).Size);
+                Assert.Equal(8, ((IMarkerSymbol)Symbol(map.get_Layer(0))).Size);
             }
         }
 
@@ -89,7 +84,7 @@ namespace TDV.Tests
                 Answer(DialogResult.OK, () => Get<Button>(view, "BtnSetColor").PerformClick());
                 Get<Button>(view, "BtnApply").PerformClick();
 
-                ISimpleMarker3DSymbol symbol = (ISimpleMarker3DSymbol)PointSymbol(Scene(view).get_Layer(0));
+                ISimpleMarker3DSymbol symbol = (ISimpleMarker3DSymbol)Symbol(Scene(view).get_Layer(0));
                 Assert.Equal(esriSimple3DMarkerStyle.esriS3DMSCylinder, symbol.Style);
                 Assert.Equal(0.4, symbol.ResolutionQuality, 6);
                 Assert.Equal(12, ((IMarkerSymbol)symbol).Size);
@@ -178,10 +173,10 @@ namespace TDV.Tests
             File.Copy(Path.Combine(folder, "LabelData", "Lab_SCHOOL.dat"), Path.Combine(folder, "LabelData", "Lab_ROADS.dat"), true);
 
             IMap map = OpenMap();
-            ILineSymbol roads = (ILineSymbol)((ISimpleRenderer)((IGeoFeatureLayer)map.get_Layer(1)).Renderer).Symbol;
+            ILineSymbol roads = (ILineSymbol)Symbol(map.get_Layer(1));
             roads.Width = 9;
             new RenderAndLabel().LoadAllRenderAndLabelFromFile(map, user);
-            Assert.Equal(2, ((ILineSymbol)((ISimpleRenderer)((IGeoFeatureLayer)map.get_Layer(1)).Renderer).Symbol).Width);
+            Assert.Equal(2, ((ILineSymbol)Symbol(map.get_Layer(1))).Width);
 
             new RenderAndLabel().SaveAllRenderAndLabelToFile(map, other);
             Assert.Equal(File.ReadAllText(Path.Combine(folder, "LabelData", "Lab_SCHOOL.dat")),

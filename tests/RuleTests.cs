@@ -72,7 +72,7 @@ namespace TDV.Tests
                 Get<ComboBox>(view, "CmbSymbols").SelectedIndex = 1;
                 Get<NumericUpDown>(view, "NumSymbolSize").Value = 5;
                 Get<Button>(view, "BtnApply").PerformClick();
-                ISymbol line = ((ISimpleRenderer)((IGeoFeatureLayer)Scene(view).get_Layer(1)).Renderer).Symbol;
+                ISymbol line = Symbol(Scene(view).get_Layer(1));
                 Assert.Equal(esriSimple3DLineStyle.esriS3DLSStrip, ((ISimpleLine3DSymbol)line).Style);
                 Assert.Equal(5, ((ILineSymbol)line).Width);
                 Assert.Equal(8421504, ((ILineSymbol)line).Color.RGB);
@@ -80,7 +80,7 @@ namespace TDV.Tests
                 layers.SelectedIndex = 2;
                 Get<NumericUpDown>(view, "numOutWidth").Value = 3;
                 Get<Button>(view, "BtnApply").PerformClick();
-                ISimpleFillSymbol fill = (ISimpleFillSymbol)((ISimpleRenderer)((IGeoFeatureLayer)Scene(view).get_Layer(2)).Renderer).Symbol;
+                ISimpleFillSymbol fill = (ISimpleFillSymbol)Symbol(Scene(view).get_Layer(2));
                 Assert.Equal(65280, fill.Color.RGB);
                 Assert.Equal(3, fill.Outline.Width);
                 Assert.Equal(0, fill.Outline.Color.RGB);

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using ESRI.ArcGIS.Analyst3D;
 using ESRI.ArcGIS.Carto;
+using ESRI.ArcGIS.Display;
 using ESRI.ArcGIS.SceneControl;
 using IXVOTEC.MSRP.TDV;
 
@@ -41,6 +42,12 @@ namespace TDV.Tests
         public static IScene Scene(frm3DView view)
         {
             return Get<AxSceneControl>(view, "ME3DScene").Scene;
+        }
+
+        /// <summary>The symbol of a feature layer's simple renderer.</summary>
+        public static ISymbol Symbol(ILayer layer)
+        {
+            return ((ISimpleRenderer)((IGeoFeatureLayer)layer).Renderer).Symbol;
         }
 
         public static string[] Names(IScene scene)
