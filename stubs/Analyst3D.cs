@@ -46,7 +46,8 @@ namespace ESRI.ArcGIS.Analyst3D
     {
         public esriSimple3DMarkerStyle Style { get; set; }
         public double ResolutionQuality { get; set; }
-        public IColor Color { get; set; }
+        private IColor m_Color;
+        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Size { get; set; }
     }
 
@@ -55,7 +56,8 @@ namespace ESRI.ArcGIS.Analyst3D
     {
         public esriSimple3DLineStyle Style { get; set; }
         public double ResolutionQuality { get; set; }
-        public IColor Color { get; set; }
+        private IColor m_Color;
+        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Width { get; set; }
     }
 

@@ -38,6 +38,12 @@ namespace ESRI.ArcGIS.Display
                 Blue = value >> 16 & 255;
             }
         }
+
+        /// <summary>A symbol keeps its colour by value: its Color setter stores a copy.</summary>
+        internal static IColor Copy(IColor color)
+        {
+            return new RgbColorClass { RGB = color.RGB };
+        }
     }
 
     public interface ISymbol
@@ -89,7 +95,8 @@ namespace ESRI.ArcGIS.Display
     [Serializable]
     public class SimpleFillSymbolClass : ISimpleFillSymbol, ISymbol
     {
-        public IColor Color { get; set; }
+        private IColor m_Color;
+        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public ILineSymbol Outline { get; set; }
         public esriSimpleFillStyle Style { get; set; }
     }
@@ -97,14 +104,16 @@ namespace ESRI.ArcGIS.Display
     [Serializable]
     public class PictureFillSymbolClass : IPictureFillSymbol, ISymbol
     {
-        public IColor Color { get; set; }
+        private IColor m_Color;
+        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public ILineSymbol Outline { get; set; }
     }
 
     [Serializable]
     public class SimpleLineSymbolClass : ISimpleLineSymbol, ISymbol
     {
-        public IColor Color { get; set; }
+        private IColor m_Color;
+        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Width { get; set; }
         public esriSimpleLineStyle Style { get; set; }
     }

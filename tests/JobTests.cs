@@ -89,6 +89,9 @@ namespace TDV.Tests
                 Assert.Equal(0.4, symbol.ResolutionQuality, 6);
                 Assert.Equal(12, ((IMarkerSymbol)symbol).Size);
                 Assert.Equal(0xFF0000, ((IMarkerSymbol)symbol).Color.RGB);
+                Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 1;
+                Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 2;
+                Assert.Equal(0xFF0000, ((IMarkerSymbol)Symbol(Scene(view).get_Layer(0))).Color.RGB);
                 Get<Button>(view, "BtnClose").PerformClick();
                 Assert.False(Get<Panel>(view, "pnlView").Visible);
             }
