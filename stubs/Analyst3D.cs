@@ -42,22 +42,18 @@ namespace ESRI.ArcGIS.Analyst3D
     }
 
     [Serializable]
-    public class SimpleMarker3DSymbolClass : ISimpleMarker3DSymbol, IMarkerSymbol, ISymbol
+    public class SimpleMarker3DSymbolClass : ColorSymbol, ISimpleMarker3DSymbol, IMarkerSymbol
     {
         public esriSimple3DMarkerStyle Style { get; set; }
         public double ResolutionQuality { get; set; }
-        private IColor m_Color;
-        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Size { get; set; }
     }
 
     [Serializable]
-    public class SimpleLine3DSymbolClass : ISimpleLine3DSymbol, ILineSymbol, ISymbol
+    public class SimpleLine3DSymbolClass : ColorSymbol, ISimpleLine3DSymbol, ILineSymbol
     {
         public esriSimple3DLineStyle Style { get; set; }
         public double ResolutionQuality { get; set; }
-        private IColor m_Color;
-        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Width { get; set; }
     }
 

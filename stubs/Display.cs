@@ -38,16 +38,26 @@ namespace ESRI.ArcGIS.Display
                 Blue = value >> 16 & 255;
             }
         }
-
-        /// <summary>A symbol keeps its colour by value: its Color setter stores a copy.</summary>
-        internal static IColor Copy(IColor color)
-        {
-            return new RgbColorClass { RGB = color.RGB };
-        }
     }
 
     public interface ISymbol
     {
+    }
+
+    /// <summary>
+    /// The colour every stand-in symbol has, kept by value: the setter stores a copy, so a colour
+    /// object changed later leaves the symbol as it was.
+    /// </summary>
+    [Serializable]
+    public abstract class ColorSymbol : ISymbol
+    {
+        private IColor m_Color;
+
+        public IColor Color
+        {
+            get { return m_Color; }
+            set { m_Color = new RgbColorClass { RGB = value.RGB }; }
+        }
     }
 
     public interface IMarkerSymbol
@@ -93,27 +103,21 @@ namespace ESRI.ArcGIS.Display
     }
 
     [Serializable]
-    public class SimpleFillSymbolClass : ISimpleFillSymbol, ISymbol
+    public class SimpleFillSymbolClass : ColorSymbol, ISimpleFillSymbol
     {
-        private IColor m_Color;
-        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public ILineSymbol Outline { get; set; }
         public esriSimpleFillStyle Style { get; set; }
     }
 
     [Serializable]
-    public class PictureFillSymbolClass : IPictureFillSymbol, ISymbol
+    public class PictureFillSymbolClass : ColorSymbol, IPictureFillSymbol
     {
-        private IColor m_Color;
-        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public ILineSymbol Outline { get; set; }
     }
 
     [Serializable]
-    public class SimpleLineSymbolClass : ISimpleLineSymbol, ISymbol
+    public class SimpleLineSymbolClass : ColorSymbol, ISimpleLineSymbol
     {
-        private IColor m_Color;
-        public IColor Color { get { return m_Color; } set { m_Color = RgbColorClass.Copy(value); } }
         public double Width { get; set; }
         public esriSimpleLineStyle Style { get; set; }
     }

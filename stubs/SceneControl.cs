@@ -61,7 +61,7 @@ namespace ESRI.ArcGIS.SceneControl
                 IGeoFeatureLayer featureLayer = layer as IGeoFeatureLayer;
                 ISimpleRenderer renderer = featureLayer == null ? null : featureLayer.Renderer as ISimpleRenderer;
                 if (renderer != null)
-                    color = ColorTranslator.FromWin32(((IColor)renderer.Symbol.GetType().GetProperty("Color").GetValue(renderer.Symbol, null)).RGB);
+                    color = ColorTranslator.FromWin32(((ColorSymbol)renderer.Symbol).Color.RGB);
                 using (Brush brush = new SolidBrush(color))
                     graphics.DrawString(layer.Name, Font, brush, 4, y);
                 y += Font.Height;
