@@ -48,7 +48,7 @@ namespace IXVOTEC.MSRP.TDV
 		/// <summary>
 		/// Loads the saved XML into the renderer object the layer currently returns, and returns
 		/// that same object. The file must therefore come from a renderer of the same class.
-		/// Returns the current renderer when no file exists, and null on any exception.
+		/// Returns the current renderer when no file exists or on any exception.
 		/// </summary>
 		public IFeatureRenderer LoadRenderFromFile(IGeoFeatureLayer pFeaLyr,string UserName)
 		{
@@ -79,7 +79,7 @@ namespace IXVOTEC.MSRP.TDV
 			}
 			catch (Exception)
 			{   
-				return null;
+				return pFeaLyr.Renderer;
 			}
 		}
 		

@@ -181,6 +181,10 @@ namespace TDV.Tests
             new RenderAndLabel().LoadAllRenderAndLabelFromFile(map, user);
             Assert.Equal(2, ((ILineSymbol)Symbol(map.get_Layer(1))).Width);
 
+            File.WriteAllText(Path.Combine(folder, "SymbolData", "PARCEL.dat"), "");
+            new RenderAndLabel().LoadAllRenderAndLabelFromFile(map, user);
+            Assert.Equal(65280, ((IFillSymbol)Symbol(map.get_Layer(2))).Color.RGB);
+
             new RenderAndLabel().SaveAllRenderAndLabelToFile(map, other);
             Assert.Equal(File.ReadAllText(Path.Combine(folder, "LabelData", "Lab_SCHOOL.dat")),
                 File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory + other, "LabelData", "Lab_ROADS.dat")));
