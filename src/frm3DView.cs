@@ -322,17 +322,18 @@ namespace IXVOTEC.MSRP.TDV
 
         /// <summary>
         /// Reads the layer at m_index into the panel. A raster layer fails the IFeatureLayer cast,
-        /// and the empty catch leaves the panel unchanged.
+        /// and the empty catch leaves the panel unchanged, with m_LayerShapeType at 0 so that
+        /// Apply changes no layer.
         /// </summary>
         private void InitLayersInfo()
         {
             try
             {
+                m_LayerShapeType = 0;
                 m_FeatureLyr = (IFeatureLayer)ME3DScene.Scene.get_Layer(m_index);
                 if (m_FeatureLyr.FeatureClass.FeatureType != esriFeatureType.esriFTSimple)
                 { return; }
-                // Shape types other than point, polyline and polygon leave m_LayerShapeType at the
-                // value from the previously selected layer.
+                // Shape types other than point, polyline and polygon leave m_LayerShapeType at 0.
                 if (m_FeatureLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryPoint)
                 { m_LayerShapeType = 1; }
                 if (m_FeatureLyr.FeatureClass.ShapeType == esriGeometryType.esriGeometryPolyline)
@@ -445,7 +446,7 @@ namespace IXVOTEC.MSRP.TDV
                     m_SymbolShapeType = 2;
                 }
                 CmbSymbols.SelectedIndex = m_SymbolShapeType;
-                NumSymbolSize.Value = (decimal)pLineSymbol.Width;
+                NumSymbolSize.Value = (decimal)Math.Max(1, pLineSymbol.Width);
             }
             else
             {
@@ -455,7 +456,7 @@ namespace IXVOTEC.MSRP.TDV
                 CmbSymbols.SelectedIndex = m_SymbolShapeType;
                 tkResoult.Enabled = true;
                 tkResoult.Value = 10;
-                NumSymbolSize.Value = (decimal)pLineSymbol.Width;
+                NumSymbolSize.Value = (decimal)Math.Max(1, pLineSymbol.Width);
             }
         }
         private void GetPolygonLyrInfo(IFeatureLayer GetFeatureLyr)
@@ -595,7 +596,14 @@ namespace IXVOTEC.MSRP.TDV
 
         private void BtnApply_Click(object sender, EventArgs e)
         {
-            ApplyToSymbol();
+            try
+            {
+                ApplyToSymbol();
+            }
+            catch (System.Exception Er)
+            {
+                MessageBox.Show(Er.ToString());
+            }
         }
 
         private void BtnClose_Click(object sender, EventArgs e)

@@ -92,6 +92,16 @@ namespace TDV.Tests
                 Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 1;
                 Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 2;
                 Assert.Equal(0xFF0000, ((IMarkerSymbol)Symbol(Scene(view).get_Layer(0))).Color.RGB);
+
+                Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 3;
+                Get<Button>(view, "BtnApply").PerformClick();
+                Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory + user + "3D", "SymbolData", "PARCEL.dat")));
+
+                IGeoFeatureLayer school = (IGeoFeatureLayer)Scene(view).get_Layer(0);
+                school.Renderer = new ClassBreaksRenderer();
+                Get<ComboBox>(view, "CmbLayersName").SelectedIndex = 0;
+                Answer(DialogResult.OK, () => Get<Button>(view, "BtnApply").PerformClick());
+                Assert.IsType<ClassBreaksRenderer>(school.Renderer);
                 Get<Button>(view, "BtnClose").PerformClick();
                 Assert.False(Get<Panel>(view, "pnlView").Visible);
             }
@@ -102,6 +112,11 @@ namespace TDV.Tests
                 Assert.Equal(12, Get<NumericUpDown>(view, "NumSymbolSize").Value);
                 Assert.Equal(Color.FromArgb(0, 0, 255).ToArgb(), Get<Label>(view, "BtnColor").BackColor.ToArgb());
             }
+        }
+
+        /// <summary>A renderer that is not a simple one, as a layer drawn by class breaks has.</summary>
+        class ClassBreaksRenderer : IFeatureRenderer
+        {
         }
 
         [Fact]
