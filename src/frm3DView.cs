@@ -520,6 +520,9 @@ namespace IXVOTEC.MSRP.TDV
                 memoryImage.Dispose();
                 memoryImage = null;
             }
+            printPreviewDialog1.Dispose();
+            pageSetupDialog1.Dispose();
+            printDoc.Dispose();
         }
         private void printDoc_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
