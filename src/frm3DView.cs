@@ -23,9 +23,8 @@ namespace IXVOTEC.MSRP.TDV
         {
             InitializeComponent();
             m_LogonUserID = logonUserID;
-            ESRI.ArcGIS.esriSystem.IObjectCopy Copytt = new ESRI.ArcGIS.esriSystem.ObjectCopyClass();
-            object objCopy = null;
-            objCopy = Copytt.Copy(pMap);
+            ESRI.ArcGIS.esriSystem.IObjectCopy pObjectCopy = new ESRI.ArcGIS.esriSystem.ObjectCopyClass();
+            object objCopy = pObjectCopy.Copy(pMap);
             // The copy is passed in, so any restyling in this window applies to the copied layers
             // and not to the map given to the constructor.
             LoadLayer((ESRI.ArcGIS.Carto.IMap)objCopy);
@@ -206,7 +205,7 @@ namespace IXVOTEC.MSRP.TDV
             CmbSymbols.Items.Add("实体颜色区域");
             CmbSymbols.Text = CmbSymbols.Items[0].ToString();
         }
-        private void SetSymbloColor()
+        private void SetSymbolColor()
         {
             // The dialog starts at the current colour, so a Cancel leaves both the label and
             // m_RgbColor as they were.
@@ -417,7 +416,6 @@ namespace IXVOTEC.MSRP.TDV
             else
             {
                 m_SymbolShapeType = 0;
-                m_SymbolShapeType = 0;
                 CmbSymbols.SelectedIndex = m_SymbolShapeType;
                 NumSymbolSize.Value = (decimal)pMarkerSymbol.Size;
             }
@@ -463,21 +461,21 @@ namespace IXVOTEC.MSRP.TDV
         {
             IGeoFeatureLayer pGeoFeatureLayer = (IGeoFeatureLayer)GetFeatureLyr;
             ISimpleRenderer pSimpleRenderer = (ISimpleRenderer)pGeoFeatureLayer.Renderer;
-            IFillSymbol pLineSymbol = (IFillSymbol)pSimpleRenderer.Symbol;
-            m_RgbColor.RGB = pLineSymbol.Color.RGB;
+            IFillSymbol pFillSymbol = (IFillSymbol)pSimpleRenderer.Symbol;
+            m_RgbColor.RGB = pFillSymbol.Color.RGB;
             InColor.BackColor = Color.FromArgb(m_RgbColor.Red, m_RgbColor.Green, m_RgbColor.Blue);
             ILineSymbol pOutLineSymbol;
             IRgbColor pOutSymbolRGBColor;
-            if (pLineSymbol is ISimpleFillSymbol)
+            if (pFillSymbol is ISimpleFillSymbol)
             {
                 // The picture button is shown only for picture fills.
                 btnInPic.Visible = false;
             }
-            else if (pLineSymbol is IPictureFillSymbol)
+            else if (pFillSymbol is IPictureFillSymbol)
             {
                 btnInPic.Visible = true;
             }
-            pOutLineSymbol = pLineSymbol.Outline;
+            pOutLineSymbol = pFillSymbol.Outline;
             pOutSymbolRGBColor = new RgbColorClass();
             pOutSymbolRGBColor.RGB = pOutLineSymbol.Color.RGB;
             OutColor.BackColor = Color.FromArgb(pOutSymbolRGBColor.Red, pOutSymbolRGBColor.Green, pOutSymbolRGBColor.Blue);
@@ -594,7 +592,7 @@ namespace IXVOTEC.MSRP.TDV
 
         private void BtnSetColor_Click(object sender, EventArgs e)
         {
-            SetSymbloColor();
+            SetSymbolColor();
         }
 
         private void BtnApply_Click(object sender, EventArgs e)
