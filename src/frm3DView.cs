@@ -228,7 +228,7 @@ namespace IXVOTEC.MSRP.TDV
         {
             if (m_LayerShapeType == 1)
             {
-                ISimpleMarker3DSymbol pSimpleMarker3DSymbol = new SimpleMarker3DSymbolClass() as ISimpleMarker3DSymbol;
+                ISimpleMarker3DSymbol pSimpleMarker3DSymbol = new SimpleMarker3DSymbolClass();
                 pSimpleMarker3DSymbol.Style = (esriSimple3DMarkerStyle)CmbSymbols.SelectedIndex;
                 // Resolution is set only when the track bar is enabled, which
                 // CmbSymbols_SelectedIndexChanged does for cone, cylinder, sphere and tube. A
@@ -236,7 +236,7 @@ namespace IXVOTEC.MSRP.TDV
                 if (tkResoult.Enabled == true)
                     pSimpleMarker3DSymbol.ResolutionQuality = tkResoult.Value * 0.1;
                 IMarkerSymbol pMarkerSymbol = pSimpleMarker3DSymbol as IMarkerSymbol;
-                pMarkerSymbol.Color = m_RgbColor as IColor;
+                pMarkerSymbol.Color = m_RgbColor;
 
                 // For markers, NumSymbolSize is the marker size. In the line branch it is the line
                 // width.
@@ -251,12 +251,12 @@ namespace IXVOTEC.MSRP.TDV
             {
                 try
                 {
-                    ISimpleLine3DSymbol pSimpleLine3DSymbol = new SimpleLine3DSymbolClass() as ISimpleLine3DSymbol;
+                    ISimpleLine3DSymbol pSimpleLine3DSymbol = new SimpleLine3DSymbolClass();
                     pSimpleLine3DSymbol.Style = (esriSimple3DLineStyle)CmbSymbols.SelectedIndex;
                     if (tkResoult.Enabled == true)
                         pSimpleLine3DSymbol.ResolutionQuality = tkResoult.Value * 0.1;
                     ILineSymbol pLineSymbol = pSimpleLine3DSymbol as ILineSymbol;
-                    pLineSymbol.Color = m_RgbColor as IColor;
+                    pLineSymbol.Color = m_RgbColor;
 
                     pLineSymbol.Width = (double)NumSymbolSize.Value;
                     Save3DSymbol(pLineSymbol as ISymbol);
@@ -276,15 +276,15 @@ namespace IXVOTEC.MSRP.TDV
                 if (CmbSymbols.SelectedIndex == 0)
                 {
                     ESRI.ArcGIS.Display.ISimpleFillSymbol pSimpFillSymbol = new ESRI.ArcGIS.Display.SimpleFillSymbolClass();
-                    pSimpFillSymbol.Color = m_RgbColor as IColor;
+                    pSimpFillSymbol.Color = m_RgbColor;
                     pSimpFillSymbol.Style = ESRI.ArcGIS.Display.esriSimpleFillStyle.esriSFSSolid;
-                    pFillSymbol = pSimpFillSymbol as IFillSymbol;
+                    pFillSymbol = pSimpFillSymbol;
                 }
                 else if (CmbSymbols.SelectedIndex == 1)
                 {
                     ESRI.ArcGIS.Display.IPictureFillSymbol pPicFillSymbol = new ESRI.ArcGIS.Display.PictureFillSymbolClass();
-                    pPicFillSymbol.Color = m_RgbColor as IColor;
-                    pFillSymbol = pPicFillSymbol as IFillSymbol;
+                    pPicFillSymbol.Color = m_RgbColor;
+                    pFillSymbol = pPicFillSymbol;
                 }
                 if (pFillSymbol != null)
                 {
@@ -293,12 +293,12 @@ namespace IXVOTEC.MSRP.TDV
                     LineRGBColor.Red = OutColor.BackColor.R;
                     LineRGBColor.Green = OutColor.BackColor.G;
                     LineRGBColor.Blue = OutColor.BackColor.B;
-                    pLineSym.Color = LineRGBColor as IColor;
+                    pLineSym.Color = LineRGBColor;
                     pLineSym.Width = (double)numOutWidth.Value;
                     pLineSym.Style = esriSimpleLineStyle.esriSLSSolid;
                     // The outline is taken from the outline colour label and numOutWidth, not from
                     // m_RgbColor.
-                    pFillSymbol.Outline = (ILineSymbol)pLineSym;
+                    pFillSymbol.Outline = pLineSym;
                     Save3DSymbol(pFillSymbol as ISymbol);
                     ME3DScene.Scene.SceneGraph.Invalidate(ME3DScene.Scene.get_Layer(m_index), true, true);
                     ME3DScene.Scene.SceneGraph.RefreshViewers();
