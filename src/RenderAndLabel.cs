@@ -24,9 +24,8 @@ namespace IXVOTEC.MSRP.TDV
 		public void LoadAllRenderAndLabelFromFile( ESRI.ArcGIS.Carto.IMap  pMap,string UserName)
 		{
 			//将图层与对应文件中的符号相结合
-			IAnnotateLayerProperties      iAnnoLayProper;
 			IFeatureRenderer                pFeaRenderer;
-			IAnnotateLayerPropertiesCollection2 iAnnotateLayerPropertiesCollection2 =  new AnnotateLayerPropertiesCollectionClass();
+			IAnnotateLayerPropertiesCollection2 iAnnotateLayerPropertiesCollection2;
 			IGeoFeatureLayer            pGeoFeaLayer;
 			// pMap must also be an IActiveView for the final refresh. Only IGeoFeatureLayer layers
 			// are touched.
@@ -126,7 +125,7 @@ namespace IXVOTEC.MSRP.TDV
 		public void SaveLabelToFile(IGeoFeatureLayer  pFeaLyr,string pUserName)
 		{
 			// Both folders must exist before the file is written.
-			IsDeriExsit(pUserName);
+			CreateUserFolders(pUserName);
 			
 			IAnnotateLayerPropertiesCollection2 iAnnoLayColl;
 			IPersistStream iPS;
@@ -156,7 +155,7 @@ namespace IXVOTEC.MSRP.TDV
 			IPersistStream iPS;
 			IXMLStream iXmlStream = new XMLStreamClass();
 			
-			IsDeriExsit(UserName);
+			CreateUserFolders(UserName);
 
 			pFeaRender = pFeaLyr.Renderer;
 			
@@ -207,7 +206,7 @@ namespace IXVOTEC.MSRP.TDV
 		/// Runs before every save. It creates both folders if needed and sets each folder's
 		/// attributes to Hidden alone, every time.
 		/// </summary>
-		private void IsDeriExsit(string pUserName)
+		private void CreateUserFolders(string pUserName)
 		{
 			string pFeaPath;
 			string pRootPath = System.AppDomain.CurrentDomain.BaseDirectory;
