@@ -182,8 +182,8 @@ namespace IXVOTEC.MSRP.TDV
 			for(int i=0;i<=myScene.LayerCount -1;i++)
 			{
 				ipLayer = myScene.get_Layer(i);
-				IFeatureLayer ipG  =  ipLayer as IFeatureLayer;
-				lstItem            = LstLayers.Items.Add(ipG != null ? ipG.FeatureClass.AliasName : ipLayer.Name); 
+				IFeatureLayer ipFeatureLayer = ipLayer as IFeatureLayer;
+				lstItem            = LstLayers.Items.Add(ipFeatureLayer != null ? ipFeatureLayer.FeatureClass.AliasName : ipLayer.Name); 
 				lstItem.Checked    =  myScene.get_Layer(i).Visible; 
 				BlChecked[i]       =  myScene.get_Layer(i).Visible;//保存原始数据
 			}

@@ -236,7 +236,7 @@ namespace IXVOTEC.MSRP.TDV
 		private void BtnUp_Click(object sender, System.EventArgs e)
 		{
 			BtnUp.FlatStyle     = FlatStyle.Flat;
-			BtnCenter.FlatStyle = FlatStyle.Standard;;
+			BtnCenter.FlatStyle = FlatStyle.Standard;
 			btnButtom.FlatStyle = FlatStyle.Standard;
 		}
 
